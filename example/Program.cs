@@ -128,7 +128,7 @@ public static class Program
 
 	static void Contact (string kind, GameObject a, GameObject b)
 	{
-		string flat = Application.loadedLevel == 2 ? "2D" : "";
+		string flat = a.collider is Collider2D ? "2D" : "";
 		if (kind == "hit") {
 			a.SendMessage ("OnCollisionEnter" + flat, Collide (b, flat));
 			b.SendMessage ("OnCollisionEnter" + flat, Collide (a, flat));
