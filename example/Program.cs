@@ -47,7 +47,7 @@ public static class Program
 			player.AddComponent<player_collision> ().menu = menu;
 			var look = player.AddComponent<player_visualchange> ();
 			foreach (var f in typeof (player_visualchange).GetFields (BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly))
-				f.SetValue (look, f.Name.Any (char.IsUpper) ? Prefab (f.Name) : player);
+				f.SetValue (look, f.Name.Any (char.IsUpper) ? Prefab (f.Name) : new GameObject (f.Name) { transform = { parent = player.transform } });
 			new GameObject ("Camera").AddComponent<camera_move> ().player = player.transform;
 			var background = new GameObject ("Background");
 			background.AddComponent<Collider> ().isTrigger = true;

@@ -127,16 +127,16 @@ public class GameTests
 	}
 
 	[Fact]
-	public void ShopSellsAtTheExactCost ()
+	public void ShopSellsWhenCoinsSuffice ()
 	{
 		Program.Load (1);
 		var shop = Program.Find ("Shop").GetComponent<shopkeeper_inventory> ();
 		Play ("enter Player Shopkeeper", "click 60 100");
 		Assert.Contains ("label cost:1", GUI.drawn);
 		Assert.Equal (1, shop.cost1);
-		Coins (1);
+		Coins (2);
 		Play ("click 60 100");
-		Assert.Equal ((0, 0, "lolipop sold"), (world_globalvars.coinAmount, shop.cost1, shop.name1.name));
+		Assert.Equal ((1, 0, "lolipop sold"), (world_globalvars.coinAmount, shop.cost1, shop.name1.name));
 		Play ("click 60 100");
 		Assert.NotNull (Program.Find ("lightLolipop(Clone)"));
 		Play ("click 250 385");
@@ -152,9 +152,13 @@ public class GameTests
 		Coins (2);
 		Play ("click 190 100", "click 190 100");
 		Assert.Equal (Player.transform.position, Program.Find ("darkHair(Clone)").transform.position);
+		var hair = Program.Find ("darkHair(Clone)");
+		Play ("click 190 100", "right");
+		Assert.False (hair);
+		Assert.Equal (Player.transform.position, Program.Find ("darkHair(Clone)").transform.position);
 		Program.Find ("Shop").GetComponent<shopkeeper_inventory> ().number = 2;
 		Coins (4);
-		Play ("click 190 210", "click 190 210");
+		Play ("enter Player Shopkeeper", "click 190 210", "click 190 210");
 		Assert.NotNull (Program.Find ("lightBoots(Clone)"));
 		Assert.True (world_globalvars.doubleJump);
 		Assert.Equal (2, world_globalvars.jumpCount);

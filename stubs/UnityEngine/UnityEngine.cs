@@ -20,6 +20,7 @@ namespace UnityEngine
 		public static implicit operator Vector3 (Vector2 v) => new Vector3 (v.x, v.y);
 		public static implicit operator Vector2 (Vector3 v) => new Vector2 (v.x, v.y);
 		public static Vector3 operator + (Vector3 a, Vector3 b) => new Vector3 (a.x + b.x, a.y + b.y, a.z + b.z);
+		public static Vector3 operator - (Vector3 a, Vector3 b) => a + b * -1;
 		public static Vector3 operator * (Vector3 a, float f) => new Vector3 (a.x * f, a.y * f, a.z * f);
 		public override string ToString () => $"({x:0.##}, {y:0.##}, {z:0.##})";
 	}
@@ -119,8 +120,19 @@ namespace UnityEngine
 
 	public class Transform : Component
 	{
-		public Vector3 position;
+		Transform up;
+		Vector3 local;
 		public Vector3 localScale = new Vector3 (1, 1, 1);
+
+		public Vector3 position {
+			get => up ? up.position + local : local;
+			set => local = up ? value - up.position : value;
+		}
+
+		public Transform parent {
+			get => up;
+			set { var p = position; up = value; position = p; }
+		}
 	}
 
 	public class Rigidbody : Component

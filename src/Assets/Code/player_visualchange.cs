@@ -22,15 +22,23 @@ public class player_visualchange : MonoBehaviour
 
 	}
 
+	GameObject Wear (GameObject part, GameObject look)
+	{
+		GameObject copy = (GameObject) Instantiate (look, part.transform.position, Quaternion.identity);
+		copy.transform.parent = part.transform.parent;
+		Destroy (part);
+		return copy;
+	}
+
 	public void LolipopChange(int type)
 	{
 		if (type == 1) 
 		{
-			Instantiate (darkLolipop, lolipop.transform.position, Quaternion.identity);
+			lolipop = Wear (lolipop, darkLolipop);
 		}
 		else if (type == 2) 
 		{
-			Instantiate (lightLolipop, lolipop.transform.position, Quaternion.identity);
+			lolipop = Wear (lolipop, lightLolipop);
 		}
 	}
 
@@ -38,11 +46,11 @@ public class player_visualchange : MonoBehaviour
 	{
 		if (type == 1) 
 		{
-			Instantiate (darkHair, hair.transform.position, Quaternion.identity);
+			hair = Wear (hair, darkHair);
 		}
 		else if (type == 2) 
 		{
-			Instantiate (ligthHair, hair.transform.position, Quaternion.identity);
+			hair = Wear (hair, ligthHair);
 		}
 	}
 
@@ -50,11 +58,11 @@ public class player_visualchange : MonoBehaviour
 	{
 		if (type == 1) 
 		{
-			Instantiate (darkCloth, cloth.transform.position, Quaternion.identity);
+			cloth = Wear (cloth, darkCloth);
 		}
 		else if (type == 2) 
 		{
-			Instantiate (lightCloth, cloth.transform.position, Quaternion.identity);
+			cloth = Wear (cloth, lightCloth);
 		}
 	}
 
@@ -62,11 +70,11 @@ public class player_visualchange : MonoBehaviour
 	{
 		if (number == 1)
 		{
-			Instantiate (darkBoots, boots.transform.position, Quaternion.identity);
+			boots = Wear (boots, darkBoots);
 		}
 		else if (number == 2) 
 		{
-			Instantiate (lightBoots, boots.transform.position, Quaternion.identity);
+			boots = Wear (boots, lightBoots);
 			world_globalvars.doubleJump = true;
 			world_globalvars.jumpCount = 2;
 		}

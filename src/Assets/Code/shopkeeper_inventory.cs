@@ -35,7 +35,7 @@ public class shopkeeper_inventory : MonoBehaviour {
 			{
 				visual.LolipopChange(number);
 			} 
-			else if (world_globalvars.coinAmount == cost1)
+			else if (world_globalvars.coinAmount >= cost1)
 			{
 				world_globalvars.coinAmount -= cost1;
 				cost1 = 0;
@@ -50,7 +50,7 @@ public class shopkeeper_inventory : MonoBehaviour {
 			{
 				visual.HairChange(number);
 			}
-			else if (world_globalvars.coinAmount == cost2) 
+			else if (world_globalvars.coinAmount >= cost2) 
 			{
 				world_globalvars.coinAmount -= cost2;
 				cost2 = 0;
@@ -65,7 +65,7 @@ public class shopkeeper_inventory : MonoBehaviour {
 			{
 				visual.ClothChange(number);
 			}
-			else if (world_globalvars.coinAmount == cost3) 
+			else if (world_globalvars.coinAmount >= cost3) 
 			{
 				world_globalvars.coinAmount -= cost3;
 				cost3 = 0;
@@ -80,7 +80,7 @@ public class shopkeeper_inventory : MonoBehaviour {
 			{
 				visual.BootsChange(number);
 			}
-			else if (world_globalvars.coinAmount == cost4) 
+			else if (world_globalvars.coinAmount >= cost4) 
 			{
 				world_globalvars.coinAmount -= cost4;
 				cost4 = 0;
