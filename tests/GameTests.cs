@@ -151,8 +151,8 @@ public class GameTests
 		Play ("right", "enter Player Shopkeeper");
 		Coins (2);
 		Play ("click 190 100", "click 190 100");
-		Assert.Equal (Player.transform.position, Program.Find ("darkHair(Clone)").transform.position);
 		var hair = Program.Find ("darkHair(Clone)");
+		Assert.Equal (Player.transform.position, hair.transform.position);
 		Play ("click 190 100", "right");
 		Assert.False (hair);
 		Assert.Equal (Player.transform.position, Program.Find ("darkHair(Clone)").transform.position);
