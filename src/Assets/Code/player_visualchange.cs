@@ -12,7 +12,7 @@ public class player_visualchange : MonoBehaviour
 	public GameObject darkLolipop;
 	public GameObject darkBoots;
 
-	public GameObject ligthHair;
+	public GameObject lightHair;
 	public GameObject lightCloth;
 	public GameObject lightLolipop;
 	public GameObject lightBoots;
@@ -50,7 +50,7 @@ public class player_visualchange : MonoBehaviour
 		}
 		else if (type == 2) 
 		{
-			hair = Wear (hair, ligthHair);
+			hair = Wear (hair, lightHair);
 		}
 	}
 
