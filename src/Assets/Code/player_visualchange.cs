@@ -66,13 +66,13 @@ public class player_visualchange : MonoBehaviour
 		}
 	}
 
-	public void BootsChange(int number)
+	public void BootsChange(int type)
 	{
-		if (number == 1)
+		if (type == 1)
 		{
 			boots = Wear (boots, darkBoots);
 		}
-		else if (number == 2) 
+		else if (type == 2) 
 		{
 			boots = Wear (boots, lightBoots);
 			world_globalvars.doubleJump = true;
