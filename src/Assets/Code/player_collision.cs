@@ -41,7 +41,7 @@ public class player_collision : MonoBehaviour {
 		else if (hit.gameObject.tag == "Coins")
 		{
 			world_globalvars.coinAmount++;
-			Debug.Log(world_globalvars.coinAmount + string.Empty);
+			Debug.Log(world_globalvars.coinAmount);
 			Destroy(hit.gameObject);
 		}
 	}
