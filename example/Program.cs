@@ -33,7 +33,7 @@ public static class Program
 		ground.transform.position = new Vector3 (0, -0.5f);
 		var player = new GameObject ("Player") { tag = "Player" };
 		var anim = player.AddComponent<Animator> ();
-		var mask = new LayerMask { value = 1 << 8 };
+		var mask = new LayerMask { value = 1 << ground.layer };
 		if (level == 1) {
 			ground.AddComponent<Collider> ().size = new Vector3 (1000, 1, 10);
 			player.AddComponent<Collider> ();
