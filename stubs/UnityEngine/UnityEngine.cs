@@ -120,18 +120,18 @@ namespace UnityEngine
 
 	public class Transform : Component
 	{
-		Transform up;
-		Vector3 local;
+		Transform parentTransform;
+		Vector3 localPosition;
 		public Vector3 localScale = new Vector3 (1, 1, 1);
 
 		public Vector3 position {
-			get => up ? up.position + local : local;
-			set => local = up ? value - up.position : value;
+			get => parentTransform ? parentTransform.position + localPosition : localPosition;
+			set => localPosition = parentTransform ? value - parentTransform.position : value;
 		}
 
 		public Transform parent {
-			get => up;
-			set { var p = position; up = value; position = p; }
+			get => parentTransform;
+			set { var p = position; parentTransform = value; position = p; }
 		}
 	}
 
